@@ -36,16 +36,6 @@ public class GameTests
 		return GameObject.Find(name) != null;
 	}
 
-	static string Output(Action play)
-	{
-		TextWriter console = Console.Out;
-		StringWriter output = new StringWriter();
-		Console.SetOut(output);
-		try { play(); }
-		finally { Console.SetOut(console); }
-		return output.ToString();
-	}
-
 	// 2200 frames: a fade, two passes of about 940 frames, a fade into the final screen.
 	static void FinalScreen()
 	{
@@ -186,7 +176,10 @@ public class GameTests
 		Transform camera = Camera.main.transform, wheel = GameObject.Find("Wheel1").transform;
 		SpriteRenderer[] drops = Enumerable.Range(1, 6).Select(i => Play.Find<SpriteRenderer>("Drop" + i)).ToArray();
 		Program.Click("GameplayController", "GameplayNextButton");
-		Host.Frames(150);
+		Host.Frames(60);
+		Assert.True(GUI.color.a > 0.9f);
+		Host.Frames(90);
+		Assert.Equal(0, GUI.color.a);
 		Assert.True(Active("Autosoap1") && camera.position.x < 15.5f);
 		Assert.Equal(0, soap.GetPixel(512, 193).a);
 		Quaternion turned = wheel.rotation;
@@ -277,13 +270,13 @@ public class GameTests
 			Transform layer = GameObject.Find("FinalBg1").transform, wheel = GameObject.Find("Wheel1").transform;
 			float x = layer.localPosition.x;
 			Quaternion still = wheel.rotation;
-			string log = Output(() => { Program.Click("GameplayController", "FinalNextButtonClicked"); Host.Frames(30); });
+			string log = Play.Output(() => { Program.Click("GameplayController", "FinalNextButtonClicked"); Host.Frames(30); });
 			Assert.True(Active("ShareButtons") && !Active("FinalButtons"));
 			Assert.True(layer.localPosition.x < x);
 			Assert.False(still == wheel.rotation);
 			Assert.Matches("interstitial .* shown", log);
 
-			log = Output(() =>
+			log = Play.Output(() =>
 			{
 				Program.Click("TakeScreenshotAndSave", "save_button");
 				Assert.False(Active("ShareButtons"));
@@ -299,7 +292,7 @@ public class GameTests
 			Host.Frames(10);
 			Assert.False(Active("SaveHint"));
 
-			log = Output(() =>
+			log = Play.Output(() =>
 			{
 				Program.Click("GameplayController", "Facebook_button_clicked");
 				Host.Frames(5);
@@ -308,7 +301,7 @@ public class GameTests
 			});
 			Assert.Equal(2, log.Split("OpenURL: https://www.facebook.com/sharer").Length - 1);
 
-			log = Output(() => { Program.Click("GameplayController", "HomeButtonClicked"); Host.Frames(2); });
+			log = Play.Output(() => { Program.Click("GameplayController", "HomeButtonClicked"); Host.Frames(2); });
 			Assert.Contains("banner YOUR_BANNER_AD_UNIT_ID removed", log);
 			Assert.True(Active("SplashButtonManager") && !Active("GameplayController"));
 		}
@@ -328,7 +321,8 @@ public class GameTests
 		Host.Frames(3);
 		Assert.True(Admob.bannerloaded);
 		Assert.True(UnityEngine.Advertisements.Advertisement.IsReady());
-		Assert.Contains("Google Mobile Ads: interstitial", Output(() => Admob.instance.ShowInterstitial()));
+		Assert.Contains("Google Mobile Ads: interstitial", Play.Output(() => Admob.instance.ShowInterstitial()));
+		Assert.Contains("Google Mobile Ads: smart banner", Play.Output(() => Program.Click("Admob", "ShowBanner")));
 	}
 
 	[Theory]
@@ -407,7 +401,7 @@ public class GameTests
 		Environment.SetEnvironmentVariable("ADS_NO_FILL", noFill);
 		try
 		{
-			string log = Output(() =>
+			string log = Play.Output(() =>
 			{
 				Play.Game();
 				Host.Frames(3);

@@ -12,16 +12,6 @@ public class MenuTests
 		return Play.Find<Image>(name).sprite;
 	}
 
-	static string Output(Action action)
-	{
-		TextWriter old = Console.Out;
-		StringWriter writer = new StringWriter();
-		Console.SetOut(writer);
-		try { action(); }
-		finally { Console.SetOut(old); }
-		return writer.ToString();
-	}
-
 	[Fact]
 	public void Job1_PlayButtonPulsesAndPlaySlidesTheFourSlidesIn()
 	{
@@ -77,7 +67,7 @@ public class MenuTests
 	public void Job3_MoreGamesOpensThePublishersStorePage()
 	{
 		Play.Menu();
-		string log = Output(() => Program.Click("SplashButtonManager", "more_button_clicked"));
+		string log = Play.Output(() => Program.Click("SplashButtonManager", "more_button_clicked"));
 		Assert.StartsWith("OpenURL: market://search?q=pub:", log);
 	}
 
@@ -140,6 +130,7 @@ public class MenuTests
 		Assert.True(Play.Find<FadeOutScene>("Main Camera").fadeOut);
 		Transform wheel = GameObject.Find("Wheel").transform;
 		Host.Frames(110);
+		Assert.Equal(1, GUI.color.a);
 		Assert.True(wheel.localRotation != Quaternion.identity);
 		Assert.True(wheel.GetComponent<Animation>().isPlaying);
 		Assert.Null(GameObject.Find("GameplayController"));
@@ -185,7 +176,7 @@ public class MenuTests
 		Host.Frames(1);
 		Assert.False(Screen.fullScreen);
 		Assert.True(AdinCube.Interstitial.IsReady());
-		Assert.Contains("TEST_ANDROID_APP_KEY", Output(AdinCube.Interstitial.Show));
+		Assert.Contains("TEST_ANDROID_APP_KEY", Play.Output(AdinCube.Interstitial.Show));
 
 		Host.Mouse(true, 640, mouseY);
 		Host.Frames(1);

@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -43,5 +45,16 @@ public static class Play
 	public static T Find<T>(string name) where T : Component
 	{
 		return GameObject.Find(name).GetComponent<T>();
+	}
+
+	/// <summary>What the game prints while it plays.</summary>
+	public static string Output(Action play)
+	{
+		TextWriter console = Console.Out;
+		StringWriter output = new StringWriter();
+		Console.SetOut(output);
+		try { play(); }
+		finally { Console.SetOut(console); }
+		return output.ToString();
 	}
 }
