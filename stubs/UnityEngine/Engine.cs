@@ -8,7 +8,6 @@ namespace UnityEngine
 {
 	public class Camera : Behaviour
 	{
-		public bool orthographic = true;
 		public float orthographicSize = 5f;
 		public float nearClipPlane = 0.3f;
 
@@ -226,7 +225,6 @@ namespace UnityEngine
 	{
 		public static GUISkin skin = new GUISkin();
 		public static Color color = Color.white;
-		public static int depth;
 
 		// True when the mouse went down inside the rect this frame (GUI y runs from the top).
 		public static bool Button(Rect position, string text, GUIStyle style)
@@ -268,7 +266,6 @@ namespace UnityEngine
 
 	public class AudioSource : Behaviour
 	{
-		public AudioClip clip;
 		public bool mute, loop, playOnAwake = true;
 		public bool isPlaying { get; private set; }
 		public void Play() { isPlaying = true; }
