@@ -202,6 +202,7 @@ public static class Scenes
 			With<SpriteRenderer>(auto);
 			auto.AddComponent<DrawIndividual>();
 			auto.AddComponent<AutoToolHandler>();
+			Box(auto, 1, "Draggable");
 		}
 		drawing.Autoshower1.AddComponent<Water_droplet>().water_droplet = drawing.water_droplet;
 

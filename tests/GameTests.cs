@@ -168,6 +168,19 @@ public class GameTests
 		Assert.True(drops[2].enabled);
 	}
 
+	// Presses a roller at its place on screen, drags it up or down for 30 frames and releases it.
+	static void DragRoller(string name, int id, float screenY, float worldY)
+	{
+		Host.Mouse(true, 640, 403);
+		Host.Frames(2);
+		Assert.Equal(id, Move.tuitorial_id);
+		Host.Mouse(true, 640, screenY);
+		Host.Frames(30);
+		Near(worldY, GameObject.Find(name).transform.position.y);
+		Host.Mouse(false, 640, screenY);
+		Host.Frames(2);
+	}
+
 	[Fact]
 	public void AutoWash_SoapsRinsesPansThenOpensFinalScreen()
 	{
@@ -184,20 +197,24 @@ public class GameTests
 		Assert.Equal(0, soap.GetPixel(512, 193).a);
 		Quaternion turned = wheel.rotation;
 		Assert.False(turned == Quaternion.identity);
-		Host.Frames(850);
+		// Autosoap1 (row 193, world y 2.16) is dragged up to y 4.3, row 285, before it reaches column 512.
+		DragRoller("Autosoap1", 9, 560, 4.3f);
+		Host.Frames(816);
 		Assert.True(camera.position.x < -13);
-		// Rows 193 and 144 lie under Autosoap1 and Autosoap2.
 		Assert.False(turned == wheel.rotation);
-		Same(Soap, soap.GetPixel(512, 193));
-		Assert.Equal(0, dust.GetPixel(512, 193).a);
+		Same(Soap, soap.GetPixel(512, 285));
+		Assert.Equal(0, dust.GetPixel(512, 285).a);
 		Assert.Equal(0, dust.GetPixel(512, 144).a);
-		Assert.True(dust.GetPixel(512, 300).a > 0.7f);
+		Assert.True(dust.GetPixel(512, 193).a > 0.7f);
 		Host.Frames(600);
 		Assert.True(Active("AutoShower1") && camera.position.x > -0.33f);
 		Assert.DoesNotContain(drops, d => d.enabled);
-		Host.Frames(100);
+		// AutoShower1 dragged down to y 0 rinses row 110 of Autosoap2's soap, which its own line misses.
+		Assert.True(soap.GetPixel(512, 110).a > 0.7f);
+		DragRoller("AutoShower1", 6, 250, 0);
+		Host.Frames(66);
 		Assert.All(drops, d => Assert.True(d.enabled));
-		Assert.Equal(0, soap.GetPixel(512, 193).a);
+		Assert.Equal(0, soap.GetPixel(512, 110).a);
 		Host.Frames(500);
 		Assert.True(Active("FinalButtons") && Active("Carshineshadow"));
 		Assert.Equal("shadow8", Play.Find<SpriteRenderer>("Carshineshadow").sprite.name);
