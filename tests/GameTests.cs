@@ -168,19 +168,6 @@ public class GameTests
 		Assert.True(drops[2].enabled);
 	}
 
-	// Presses a roller at its place on screen, drags it up or down for 30 frames and releases it.
-	static void DragRoller(string name, int id, float screenY, float worldY)
-	{
-		Host.Mouse(true, 640, 403);
-		Host.Frames(2);
-		Assert.Equal(id, Move.tuitorial_id);
-		Host.Mouse(true, 640, screenY);
-		Host.Frames(30);
-		Near(worldY, GameObject.Find(name).transform.position.y);
-		Host.Mouse(false, 640, screenY);
-		Host.Frames(2);
-	}
-
 	[Fact]
 	public void AutoWash_SoapsRinsesPansThenOpensFinalScreen()
 	{
@@ -198,8 +185,10 @@ public class GameTests
 		Quaternion turned = wheel.rotation;
 		Assert.False(turned == Quaternion.identity);
 		// Autosoap1 (row 193, world y 2.16) is dragged up to y 4.3, row 285, before it reaches column 512.
-		DragRoller("Autosoap1", 9, 560, 4.3f);
-		Host.Frames(816);
+		Play.Drag(640, 403, 640, 560);
+		Assert.Equal(9, Move.tuitorial_id);
+		Near(4.3f, GameObject.Find("Autosoap1").transform.position.y);
+		Host.Frames(844);
 		Assert.True(camera.position.x < -13);
 		Assert.False(turned == wheel.rotation);
 		Same(Soap, soap.GetPixel(512, 285));
@@ -211,8 +200,10 @@ public class GameTests
 		Assert.DoesNotContain(drops, d => d.enabled);
 		// AutoShower1 dragged down to y 0 rinses row 110 of Autosoap2's soap, which its own line misses.
 		Assert.True(soap.GetPixel(512, 110).a > 0.7f);
-		DragRoller("AutoShower1", 6, 250, 0);
-		Host.Frames(66);
+		Play.Drag(640, 403, 640, 250);
+		Assert.Equal(6, Move.tuitorial_id);
+		Near(0, GameObject.Find("AutoShower1").transform.position.y);
+		Host.Frames(94);
 		Assert.All(drops, d => Assert.True(d.enabled));
 		Assert.Equal(0, soap.GetPixel(512, 110).a);
 		Host.Frames(500);
