@@ -17,9 +17,9 @@ public class Admob : MonoBehaviour {
 	public static Admob instance ;
 	
 	// The ad unit ID for the banner and interstitial ads.
-	public string bannerAdID = string.Empty;
+	public string bannerAdID = "YOUR_BANNER_AD_UNIT_ID";
 	
-	public string interstitialAdID = string.Empty;
+	public string interstitialAdID = "YOUR_INTERSTITIAL_AD_UNIT_ID";
 	// Banner and interstitial ad objects.
 	public BannerView bannerView;
 	private InterstitialAd interstitial;
@@ -62,7 +62,6 @@ public class Admob : MonoBehaviour {
 
 	private void RequestBanner(AdSize adSize){
 
-		string bannerAdID = "YOUR_BANNER_AD_UNIT_ID";
 		
 		bannerView = new BannerView(bannerAdID, adSize, AdPosition.Bottom);
 		AdRequest request;
@@ -83,9 +82,8 @@ public class Admob : MonoBehaviour {
     private void RequestInterstitial()
     {
 
-        string interstitialAid = "YOUR_INTERSTITIAL_AD_UNIT_ID";
 
-        interstitial = new InterstitialAd(interstitialAid);
+        interstitial = new InterstitialAd(interstitialAdID);
         AdRequest request;
         if (family)
         {
@@ -151,8 +149,9 @@ public class Admob : MonoBehaviour {
 
 	public void InterstitialAdClosed(System.Object sender, System.EventArgs args) {
 		print("InterstitialAdClosed event received.");
-		// Releases the interstitial after it closes. No new request is made here.
+		// Releases the interstitial after it closes and requests the next one.
 		interstitial.Destroy();
+		RequestInterstitial ();
 	}
 	public void InterstitialAdOpen(System.Object sender, System.EventArgs args) {
 		print ("InterstitialAdOpen event received.");

@@ -304,6 +304,7 @@ using System;
 	/// </summary>
 	public void ReinstantiateTattooTexture()
 	{				
+			Destroy (TattoTexture);
 			TattoTexture = (Texture2D)Instantiate (originalTattoTexture);
 	}
 		

@@ -26,6 +26,9 @@ public class DrawIndividual:MonoBehaviour {
 	public void SetEraserValues(Vector2 _dragStart,Vector2 _dragEnd,Vector2 _preDrag,Texture2D[] texture,GameObject _car,string _tool)
 	{
 		isDraw=true;
+		dragStart = _dragStart;
+		dragEnd = _dragEnd;
+		preDrag = _preDrag;
 		drawableTexture = texture[0];
 		Car = _car;
 		allTexture = texture;
@@ -76,6 +79,9 @@ public class DrawIndividual:MonoBehaviour {
 		
 	public void Eraser(Vector2 p1,Vector2 p2)
 	{
+		// A zero p2 means there is no earlier point, so a single dot is painted at p1.
+		if (p2 == Vector2.zero)
+			p2 = p1;
 		if (tool == "AutoTools1") {
 			if (name .Equals("Autosoap1")) {
 				Drawing.PaintLine (p1, p2, 12, Color.clear, 15, allTexture [0], false);

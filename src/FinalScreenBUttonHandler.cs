@@ -557,7 +557,7 @@ public class FinalScreenBUttonHandler : MonoBehaviour {
 	private Dictionary<string, Color> ParseColorTable(string aText){
 
 		Dictionary<string, Color> Values = new Dictionary<string, Color>();
-		string[] allVlues = aText.Split( new char[] { '\n' } );
+		string[] allVlues = aText.Split( new char[] { '\n' }, StringSplitOptions.RemoveEmptyEntries );
 		foreach (string lines in allVlues) {
 			string[] keyValuePair = lines.Split(new char[] { ':' });
 			string keValue=keyValuePair[0].ToString().Trim();
@@ -615,6 +615,7 @@ public class FinalScreenBUttonHandler : MonoBehaviour {
 
 	public void Tatto_Button_Clicked(){
 
+		currenttool=FinalSceneTools.none;
 		Downpaneltatto.SetActive(true);
 		panelScroollId=3;
 		lerpdownpanel=true;
@@ -739,7 +740,10 @@ public class FinalScreenBUttonHandler : MonoBehaviour {
 			CarTexture.Apply();
 		}
 
-		// The overlay is always reset, even when t2 is null.
+		// The overlay is always reset, even when t2 is null, and its copies are released.
+		Destroy (tattoTexture);
+		Destroy (tattoTextureGameobject.GetComponent<SpriteRenderer>().sprite);
+		Destroy (tattoTextureGameobject.renderer.material);
 		DestroyObject (tattoTextureGameobject);
 		intialDefaultMainTexture ();
 	}

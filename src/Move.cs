@@ -207,7 +207,7 @@ public class Move : MonoBehaviour
 
                 else if (tuitorial_id == 10)
                 {
-                    if (v3.x <= 20f && v3.x >= 10f && v3.y <= 0f && v3.y >= 0f){
+                    if (v3.x <= 20f && v3.x >= 10f && v3.y <= 5f && v3.y >= 0f){
                         Debug.Log(v3.x + " " + v3.y);
                         if (toDrag != null)
                         {

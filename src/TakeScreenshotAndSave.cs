@@ -70,6 +70,7 @@ public class TakeScreenshotAndSave : MonoBehaviour
 		yield return new WaitForEndOfFrame ();
 		snapShot.SaveTextureToGallery(tex);
 		yield return new WaitForEndOfFrame ();
+		Destroy (tex);
 		final_Share_buttons.SetActive (true);
 		// The hint text shows for 1.6 s once the buttons are back.
 		StartCoroutine ("enabledisabletext",1.6f);

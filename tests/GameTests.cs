@@ -188,13 +188,18 @@ public class GameTests
 		Play.Drag(640, 403, 640, 560);
 		Assert.Equal(9, Move.tuitorial_id);
 		Near(4.3f, GameObject.Find("Autosoap1").transform.position.y);
-		Host.Frames(844);
+		// Autosoap2 (world y 0.96) is dragged down to y 0.58 while the camera is past x 10.
+		Play.Drag(640, 317, 640, 290);
+		Near(0.58f, GameObject.Find("Autosoap2").transform.position.y);
+		Host.Frames(838);
 		Assert.True(camera.position.x < -13);
 		Assert.False(turned == wheel.rotation);
 		Same(Soap, soap.GetPixel(512, 285));
 		Assert.Equal(0, dust.GetPixel(512, 285).a);
 		Assert.Equal(0, dust.GetPixel(512, 144).a);
 		Assert.True(dust.GetPixel(512, 193).a > 0.7f);
+		// The rollers' first point on the board joins no line from the board's origin.
+		Assert.True(dust.GetPixel(5, 50).a > 0.7f);
 		Host.Frames(600);
 		Assert.True(Active("AutoShower1") && camera.position.x > -0.33f);
 		Assert.DoesNotContain(drops, d => d.enabled);
@@ -331,6 +336,17 @@ public class GameTests
 		Assert.True(UnityEngine.Advertisements.Advertisement.IsReady());
 		Assert.Contains("Google Mobile Ads: interstitial", Play.Output(() => Admob.instance.ShowInterstitial()));
 		Assert.Contains("Google Mobile Ads: smart banner", Play.Output(() => Program.Click("Admob", "ShowBanner")));
+		// A closed interstitial is followed by the next one.
+		Host.Frames(2);
+		Assert.Contains("Google Mobile Ads: interstitial", Play.Output(() => Admob.instance.ShowInterstitial()));
+
+		// The ad unit IDs set before Start are the ones requested.
+		Admob units = new GameObject("Units").AddComponent<Admob>();
+		units.bannerAdID = "banner-unit";
+		units.interstitialAdID = "interstitial-unit";
+		Host.Frames(3);
+		Assert.Contains("interstitial interstitial-unit shown", Play.Output(() => Admob.instance.ShowInterstitial()));
+		Assert.Contains("smart banner banner-unit shown", Play.Output(units.ShowBanner));
 	}
 
 	[Theory]
