@@ -26,7 +26,6 @@ public class DrawIndividual:MonoBehaviour {
 	public void SetEraserValues(Vector2 _dragStart,Vector2 _dragEnd,Vector2 _preDrag,Texture2D[] texture,GameObject _car,string _tool)
 	{
 		isDraw=true;
-		dragStart = _dragStart;
 		dragEnd = _dragEnd;
 		preDrag = _preDrag;
 		drawableTexture = texture[0];
