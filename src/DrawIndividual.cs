@@ -50,7 +50,7 @@ public class DrawIndividual:MonoBehaviour {
 			Rect BoardToDraw = new Rect (-drawableTexture.width / 2 + Car.transform.position.x*drawableTexture.width/2f, -drawableTexture.height / 2 + Car.transform.position.y*drawableTexture.height/2f, drawableTexture.width, drawableTexture.height);
 
 
-			Vector2 point = (Vector2)transform.position;
+			Vector2 point = transform.position;
 			// World position to pixels with an inverted axis and a fixed 200 vertical offset;
 			// changing the camera size moves where wiping lands.
 			float dwidth = drawableTexture.width/((Camera.main.orthographicSize)*5);

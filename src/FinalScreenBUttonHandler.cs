@@ -278,13 +278,13 @@ public class FinalScreenBUttonHandler : MonoBehaviour {
 		
 		// The drag area is the texture's size centred at the origin, shifted by the car position
 		// scaled to pixels. For a 512-wide texture and x=0, it spans -256 to 256.
-		Rect dragArea = new Rect( -(eraserTexture.width ) / 2 + ( (float)Car.transform.position.x * (float)eraserTexture.width) / 2
-		                         , -(eraserTexture.height) / 2 + ( (float)Car.transform.position.y * (float)eraserTexture.height) / 2
-		                         , (float)eraserTexture.width
-		                         , (float)eraserTexture.height );
+		Rect dragArea = new Rect( -(eraserTexture.width ) / 2 + ( Car.transform.position.x * eraserTexture.width) / 2
+		                         , -(eraserTexture.height) / 2 + ( Car.transform.position.y * eraserTexture.height) / 2
+		                         , eraserTexture.width
+		                         , eraserTexture.height );
 		Vector2 mousePosition1 = Tatto_brush.transform.localPosition;
 		
-		float a=((float)eraserTexture.width/(Camera.main.orthographicSize*2.5f));
+		float a=(eraserTexture.width/(Camera.main.orthographicSize*2.5f));
 		
 		// Turns the brush position into texture pixels. The x axis is negated because the overlay
 		// is mirrored, and 150 is an empirical y offset.
@@ -364,13 +364,13 @@ public class FinalScreenBUttonHandler : MonoBehaviour {
 	/// </summary>
 	private void DrawTattoo(){
 
-		Rect dragArea = new Rect( -(CarTexture.width ) / 2 + ( (float)car_pos.x * (float)CarTexture.width) / 2
-		                         , -(CarTexture.height) / 2 + ( (float)car_pos.y * (float)CarTexture.height) / 2
-		                         , (float)CarTexture.width
-		                         , (float)CarTexture.height );
+		Rect dragArea = new Rect( -(CarTexture.width ) / 2 + ( car_pos.x * CarTexture.width) / 2
+		                         , -(CarTexture.height) / 2 + ( car_pos.y * CarTexture.height) / 2
+		                         , CarTexture.width
+		                         , CarTexture.height );
 		Vector2 mousePosition1 = Input.mousePosition;
 		mousePosition1=Camera.main.ScreenToWorldPoint(new Vector3(mousePosition1.x,mousePosition1.y,0));
-		float a=((float)CarTexture.width/(Camera.main.orthographicSize*1.98f));
+		float a=(CarTexture.width/(Camera.main.orthographicSize*1.98f));
 		
 		mousePosition1.x=-mousePosition1.x *a;
 		// Both axes are negated to match the mirrored car sprite.
@@ -456,16 +456,16 @@ public class FinalScreenBUttonHandler : MonoBehaviour {
 
 	private void drawBrush(){
 		
-		Rect dragArea = new Rect( -(CarTexture.width ) / 2 + ( (float)car_pos.x * (float)CarTexture.width) / 2
-		                         , -(CarTexture.height) / 2 + ( (float)car_pos.y * (float)CarTexture.height) / 2
-		                         , (float)CarTexture.width
-		                         , (float)CarTexture.height );
+		Rect dragArea = new Rect( -(CarTexture.width ) / 2 + ( car_pos.x * CarTexture.width) / 2
+		                         , -(CarTexture.height) / 2 + ( car_pos.y * CarTexture.height) / 2
+		                         , CarTexture.width
+		                         , CarTexture.height );
 		Vector2 mousePosition1 = Input.mousePosition;
 
 		mousePosition1=Camera.main.ScreenToWorldPoint(new Vector3(mousePosition1.x,mousePosition1.y,0));
 		// The paint brush uses scale factor 2.8 and y offset 70. These must stay in step with the
 		// brush sprite's on-screen position.
-		float a=((float)CarTexture.width/(Camera.main.orthographicSize*2.8f));
+		float a=(CarTexture.width/(Camera.main.orthographicSize*2.8f));
 		
 		mousePosition1.x=-mousePosition1.x *a;
 		mousePosition1.y=-mousePosition1.y *a+70;
@@ -560,8 +560,8 @@ public class FinalScreenBUttonHandler : MonoBehaviour {
 		string[] allVlues = aText.Split( new char[] { '\n' }, StringSplitOptions.RemoveEmptyEntries );
 		foreach (string lines in allVlues) {
 			string[] keyValuePair = lines.Split(new char[] { ':' });
-			string keValue=keyValuePair[0].ToString().Trim();
-			string ColourVlaue=keyValuePair[1].ToString().Trim();
+			string keValue=keyValuePair[0].Trim();
+			string ColourVlaue=keyValuePair[1].Trim();
 			if (ColourVlaue.StartsWith ("RGBA(")) {
 				// Splitting on ')' takes everything up to the closing bracket.
 				string[] sdssd=ColourVlaue.Substring(5).Split(new char[] { ')'});

@@ -65,7 +65,7 @@ public class TakeScreenshotAndSave : MonoBehaviour
 		int height = Screen.height;
 		// RGB24 keeps no alpha, and the texture has no mipmaps.
 		Texture2D tex = new Texture2D (width, height, TextureFormat.RGB24, false);
-		tex.ReadPixels (new Rect (0f, 0f, (float)width, (float)height), 0, 0);
+		tex.ReadPixels (new Rect (0f, 0f, width, height), 0, 0);
 		tex.Apply ();
 		yield return new WaitForEndOfFrame ();
 		snapShot.SaveTextureToGallery(tex);

@@ -41,8 +41,8 @@ public class TextureDraw : MonoBehaviour
 			// Example: 512 wide with car x 0.5 gives x from -128 to 384.
 			Rect textureRect = new Rect (-thisTexture.width/2 + Car.transform.position.x*thisTexture.width/2,
 			                             -thisTexture.height/2 + Car.transform.position.y*thisTexture.height/2,
-			                             (float)thisTexture.width,
-			                             (float)thisTexture.height);
+			                             thisTexture.width,
+			                             thisTexture.height);
 			
 			Vector3 parentPos = tool.transform.parent.transform.position;
 			Vector3 localPos = tool.transform.position + tool.transform.parent.transform.position;

@@ -43,8 +43,8 @@ public class TextureDrawTool1 : MonoBehaviour
 						// 256 wide with car x 0 gives x from -128 to 128.
 						Rect textureRect = new Rect (-thisTexture.width / 2 + Car.transform.position.x * thisTexture.width / 2,
 			                            -thisTexture.height / 2 + Car.transform.position.y * thisTexture.height / 2,
-			                            (float)thisTexture.width,
-			                            (float)thisTexture.height);
+			                            thisTexture.width,
+			                            thisTexture.height);
 			
 						Vector3 parentPos = tool.transform.parent.transform.position;
 						Vector3 localPos = tool.transform.position + tool.transform.parent.transform.position;

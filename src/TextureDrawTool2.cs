@@ -42,8 +42,8 @@ public class TextureDrawTool2 : MonoBehaviour
 			// with car x 1 gives x from 0 to 512.
 			Rect textureRect = new Rect (-thisTexture.width/2 + Car.transform.position.x*thisTexture.width/2,
 			                             -thisTexture.height/2 + Car.transform.position.y*thisTexture.height/2,
-			                             (float)thisTexture.width,
-			                             (float)thisTexture.height);
+			                             thisTexture.width,
+			                             thisTexture.height);
 			Vector3 parentPos = tool.transform.parent.transform.position;
 			Vector3 localPos = tool.transform.position + tool.transform.parent.transform.position;
 			Vector2 mousePos = Camera.main.WorldToScreenPoint (new Vector3 (localPos.x, localPos.y, 0));
