@@ -557,20 +557,20 @@ public class FinalScreenBUttonHandler : MonoBehaviour {
 	private Dictionary<string, Color> ParseColorTable(string aText){
 
 		Dictionary<string, Color> Values = new Dictionary<string, Color>();
-		string[] allVlues = aText.Split( new char[] { '\n' }, StringSplitOptions.RemoveEmptyEntries );
-		foreach (string lines in allVlues) {
-			string[] keyValuePair = lines.Split(new char[] { ':' });
-			string keValue=keyValuePair[0].Trim();
-			string ColourVlaue=keyValuePair[1].Trim();
-			if (ColourVlaue.StartsWith ("RGBA(")) {
+		string[] allLines = aText.Split( new char[] { '\n' }, StringSplitOptions.RemoveEmptyEntries );
+		foreach (string line in allLines) {
+			string[] keyValuePair = line.Split(new char[] { ':' });
+			string colourName=keyValuePair[0].Trim();
+			string colourValue=keyValuePair[1].Trim();
+			if (colourValue.StartsWith ("RGBA(")) {
 				// Splitting on ')' takes everything up to the closing bracket.
-				string[] sdssd=ColourVlaue.Substring(5).Split(new char[] { ')'});
-				string[] dsdds = sdssd[0].Replace(" " , string.Empty).Split(new char[] { ','});
-				Debug.Log("Values : "+dsdds);
-				col = new Color(float.Parse(dsdds[0].Trim())/255.0f , float.Parse(dsdds[1].Trim())/255.0f ,float.Parse(dsdds[2].Trim())/255.0f , float.Parse(dsdds[3].Trim())/255.0f);
+				string[] bracketParts=colourValue.Substring(5).Split(new char[] { ')'});
+				string[] channels = bracketParts[0].Replace(" " , string.Empty).Split(new char[] { ','});
+				Debug.Log("Values : "+channels);
+				col = new Color(float.Parse(channels[0].Trim())/255.0f , float.Parse(channels[1].Trim())/255.0f ,float.Parse(channels[2].Trim())/255.0f , float.Parse(channels[3].Trim())/255.0f);
 			} 
 			
-			Values.Add(keValue, col);
+			Values.Add(colourName, col);
 		}
 		return Values;
 	}
