@@ -282,24 +282,24 @@ public class FinalScreenBUttonHandler : MonoBehaviour {
 		                         , -(eraserTexture.height) / 2 + ( Car.transform.position.y * eraserTexture.height) / 2
 		                         , eraserTexture.width
 		                         , eraserTexture.height );
-		Vector2 mousePosition1 = Tatto_brush.transform.localPosition;
+		Vector2 brushPosition = Tatto_brush.transform.localPosition;
 		
-		float a=(eraserTexture.width/(Camera.main.orthographicSize*2.5f));
+		float scaleFactor=eraserTexture.width/(Camera.main.orthographicSize*2.5f);
 		
 		// Turns the brush position into texture pixels. The x axis is negated because the overlay
 		// is mirrored, and 150 is an empirical y offset.
-		mousePosition1.x=-mousePosition1.x *a;
-		mousePosition1.y=-mousePosition1.y *a+150;
+		brushPosition.x=-brushPosition.x *scaleFactor;
+		brushPosition.y=-brushPosition.y *scaleFactor+150;
 		
 		if( Input.GetMouseButtonDown( 0 ) )
 		{
-			if( dragArea.Contains( mousePosition1 ) )
+			if( dragArea.Contains( brushPosition ) )
 			{
-				dragStart = mousePosition1 - new Vector2( dragArea.x, dragArea.y );
+				dragStart = brushPosition - new Vector2( dragArea.x, dragArea.y );
 				dragStart.y = dragArea.height - dragStart.y;
 				dragStart.x = Mathf.Round( dragStart.x );
 				dragStart.y = Mathf.Round( dragStart.y );
-				dragEnd = mousePosition1 - new Vector2( dragArea.x, dragArea.y );
+				dragEnd = brushPosition - new Vector2( dragArea.x, dragArea.y );
 				dragEnd.x = Mathf.Clamp( dragEnd.x, 0, dragArea.width );
 				dragEnd.y = dragArea.height - Mathf.Clamp( dragEnd.y, 0, dragArea.height );
 				dragEnd.x = Mathf.Round( dragEnd.x );
@@ -322,7 +322,7 @@ public class FinalScreenBUttonHandler : MonoBehaviour {
 			if( dragStart == Vector2.zero)
 			{
 			}
-			dragEnd = mousePosition1 - new Vector2( dragArea.x, dragArea.y );
+			dragEnd = brushPosition - new Vector2( dragArea.x, dragArea.y );
 			dragEnd.x = Mathf.Clamp( dragEnd.x, 0, dragArea.width );
 			dragEnd.y = dragArea.height - Mathf.Clamp( dragEnd.y, 0, dragArea.height );
 			dragEnd.x = Mathf.Round( dragEnd.x );
@@ -368,24 +368,24 @@ public class FinalScreenBUttonHandler : MonoBehaviour {
 		                         , -(CarTexture.height) / 2 + ( car_pos.y * CarTexture.height) / 2
 		                         , CarTexture.width
 		                         , CarTexture.height );
-		Vector2 mousePosition1 = Input.mousePosition;
-		mousePosition1=Camera.main.ScreenToWorldPoint(new Vector3(mousePosition1.x,mousePosition1.y,0));
-		float a=(CarTexture.width/(Camera.main.orthographicSize*1.98f));
+		Vector2 mousePosition = Input.mousePosition;
+		mousePosition=Camera.main.ScreenToWorldPoint(new Vector3(mousePosition.x,mousePosition.y,0));
+		float scaleFactor=CarTexture.width/(Camera.main.orthographicSize*1.98f);
 		
-		mousePosition1.x=-mousePosition1.x *a;
+		mousePosition.x=-mousePosition.x *scaleFactor;
 		// Both axes are negated to match the mirrored car sprite.
-		mousePosition1.y=-mousePosition1.y *a+90;
+		mousePosition.y=-mousePosition.y *scaleFactor+90;
 		
 		if( Input.GetMouseButtonDown( 0 ) )
 		{
-			if( dragArea.Contains( mousePosition1 ) )
+			if( dragArea.Contains( mousePosition ) )
 			{
 				Debug.Log("Draw Brush");
-				dragStart = mousePosition1 - new Vector2( dragArea.x, dragArea.y );
+				dragStart = mousePosition - new Vector2( dragArea.x, dragArea.y );
 				dragStart.y = dragArea.height - dragStart.y;
 				dragStart.x = Mathf.Round( dragStart.x );
 				dragStart.y = Mathf.Round( dragStart.y );
-				dragEnd = mousePosition1 - new Vector2( dragArea.x, dragArea.y );
+				dragEnd = mousePosition - new Vector2( dragArea.x, dragArea.y );
 				dragEnd.x = Mathf.Clamp( dragEnd.x, 0, dragArea.width );
 				dragEnd.y = dragArea.height - Mathf.Clamp( dragEnd.y, 0, dragArea.height );
 				dragEnd.x = Mathf.Round( dragEnd.x );
@@ -400,13 +400,13 @@ public class FinalScreenBUttonHandler : MonoBehaviour {
 		if( Input.GetMouseButton( 0 ) )
 		{
 			
-			if(dragArea.Contains( mousePosition1 ))
+			if(dragArea.Contains( mousePosition ))
 			{
 					
 				if( dragStart == Vector2.zero)
 				{
 				}
-				dragEnd = mousePosition1 - new Vector2( dragArea.x, dragArea.y );
+				dragEnd = mousePosition - new Vector2( dragArea.x, dragArea.y );
 				dragEnd.x = Mathf.Clamp( dragEnd.x, 0, dragArea.width );
 				dragEnd.y = dragArea.height - Mathf.Clamp( dragEnd.y, 0, dragArea.height );
 				dragEnd.x = Mathf.Round( dragEnd.x );
@@ -460,26 +460,26 @@ public class FinalScreenBUttonHandler : MonoBehaviour {
 		                         , -(CarTexture.height) / 2 + ( car_pos.y * CarTexture.height) / 2
 		                         , CarTexture.width
 		                         , CarTexture.height );
-		Vector2 mousePosition1 = Input.mousePosition;
+		Vector2 mousePosition = Input.mousePosition;
 
-		mousePosition1=Camera.main.ScreenToWorldPoint(new Vector3(mousePosition1.x,mousePosition1.y,0));
+		mousePosition=Camera.main.ScreenToWorldPoint(new Vector3(mousePosition.x,mousePosition.y,0));
 		// The paint brush uses scale factor 2.8 and y offset 70. These must stay in step with the
 		// brush sprite's on-screen position.
-		float a=(CarTexture.width/(Camera.main.orthographicSize*2.8f));
+		float scaleFactor=CarTexture.width/(Camera.main.orthographicSize*2.8f);
 		
-		mousePosition1.x=-mousePosition1.x *a;
-		mousePosition1.y=-mousePosition1.y *a+70;
+		mousePosition.x=-mousePosition.x *scaleFactor;
+		mousePosition.y=-mousePosition.y *scaleFactor+70;
 		
 		if( Input.GetMouseButtonDown( 0 ) )
 		{
-			if( dragArea.Contains( mousePosition1 ) )
+			if( dragArea.Contains( mousePosition ) )
 			{
 				Debug.Log("Draw Brush");
-				dragStart = mousePosition1 - new Vector2( dragArea.x, dragArea.y );
+				dragStart = mousePosition - new Vector2( dragArea.x, dragArea.y );
 				dragStart.y = dragArea.height - dragStart.y;
 				dragStart.x = Mathf.Round( dragStart.x );
 				dragStart.y = Mathf.Round( dragStart.y );
-				dragEnd = mousePosition1 - new Vector2( dragArea.x, dragArea.y );
+				dragEnd = mousePosition - new Vector2( dragArea.x, dragArea.y );
 				dragEnd.x = Mathf.Clamp( dragEnd.x, 0, dragArea.width );
 				dragEnd.y = dragArea.height - Mathf.Clamp( dragEnd.y, 0, dragArea.height );
 				dragEnd.x = Mathf.Round( dragEnd.x );
@@ -493,9 +493,9 @@ public class FinalScreenBUttonHandler : MonoBehaviour {
 		
 		if( Input.GetMouseButton( 0 ) )
 		{
-			if(dragArea.Contains( mousePosition1 ))
+			if(dragArea.Contains( mousePosition ))
 			{
-				dragEnd = mousePosition1 - new Vector2( dragArea.x, dragArea.y );
+				dragEnd = mousePosition - new Vector2( dragArea.x, dragArea.y );
 				dragEnd.x = Mathf.Clamp( dragEnd.x, 0, dragArea.width );
 				dragEnd.y = dragArea.height - Mathf.Clamp( dragEnd.y, 0, dragArea.height );
 				dragEnd.x = Mathf.Round( dragEnd.x );
