@@ -87,8 +87,8 @@ public class CarButtonManager : MonoBehaviour {
 		// Sprite numbers start at 1 while MainCarButtons starts at 0, so "car_3" shows
 		// MainCarButtons[2].
 		MainCar_id=MainCar_id-1;
-        // Needs a CarSelectionManager whose Start has already run, otherwise instatce is null.
-        CarSelectionManager.instatce.SetCarId(MainCar_id);
+        // Needs a CarSelectionManager whose Start has already run, otherwise Instance is null.
+        CarSelectionManager.Instance.SetCarId(MainCar_id);
 		Maincar.GetComponent<Image>().sprite=MainCarButtons[MainCar_id];
 	}
 	

@@ -5,7 +5,7 @@ public class CarSelectionManager : MonoBehaviour {
 	private string car_id;
 	public int MainCar_id;
     private static CarSelectionManager instance=null;
-	public static CarSelectionManager instatce
+	public static CarSelectionManager Instance
 	{
 		get{return instance;}
 	}

@@ -146,7 +146,7 @@ public class DrawingController : MonoBehaviour {
 		Texture2D carsprite =  Resources.Load("UI/Cars/1") as Texture2D;
 		// MainCar_id is zero-based, so adding 1 turns it into the 1..20 range the switches below
 		// use; any value outside that range keeps car 1's sprite and wheel1.
-		car_id = CarSelectionManager.instatce.MainCar_id + 1;
+		car_id = CarSelectionManager.Instance.MainCar_id + 1;
 		switch(car_id)
 		{
 		case 1: carsprite =  Resources.Load("UI/Cars/1") as Texture2D;

@@ -710,7 +710,7 @@ public class FinalScreenBUttonHandler : MonoBehaviour {
 		Debug.Log ("Activate shine");
 		Carshineshadow.SetActive(true);
 		// Indexed by the selected car id, so CarShadow must hold one sprite per car.
-		Carshineshadow.GetComponent<SpriteRenderer>().sprite=CarShadow[CarSelectionManager.instatce.MainCar_id];
+		Carshineshadow.GetComponent<SpriteRenderer>().sprite=CarShadow[CarSelectionManager.Instance.MainCar_id];
 
 	}
 

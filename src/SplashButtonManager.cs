@@ -201,7 +201,7 @@ public class SplashButtonManager : MonoBehaviour {
 		{
 			int j = 0;
 			MainCarbutton.GetComponent<Image>().sprite = MainCarbuttonList[0];
-			CarSelectionManager.instatce.MainCar_id = 0 ;
+			CarSelectionManager.Instance.MainCar_id = 0 ;
 			foreach(Transform m in ButtonsObject)
 			{
 				Debug.Log("testttt");
@@ -218,7 +218,7 @@ public class SplashButtonManager : MonoBehaviour {
 			int k = 5;
 			Debug.Log(MainCarbuttonList[5].name);
 			MainCarbutton.GetComponent<Image>().sprite = MainCarbuttonList[5];
-			CarSelectionManager.instatce.MainCar_id = 5 ;
+			CarSelectionManager.Instance.MainCar_id = 5 ;
 			foreach(Transform l in ButtonsObject)
 			{
 				if(l.name != "Car_select_button")
@@ -233,7 +233,7 @@ public class SplashButtonManager : MonoBehaviour {
 		{
 			int k = 10;
 			MainCarbutton.GetComponent<Image>().sprite = MainCarbuttonList[10];
-			CarSelectionManager.instatce.MainCar_id =  10;
+			CarSelectionManager.Instance.MainCar_id =  10;
 			foreach(Transform l in ButtonsObject)
 			{
 				if(l.name != "Car_select_button")
@@ -248,7 +248,7 @@ public class SplashButtonManager : MonoBehaviour {
 		{
 			int k = 15;
 			MainCarbutton.GetComponent<Image>().sprite = MainCarbuttonList[15];
-			CarSelectionManager.instatce.MainCar_id = 15 ;
+			CarSelectionManager.Instance.MainCar_id = 15 ;
 			foreach(Transform l in ButtonsObject)
 			{
 				if(l.name != "Car_select_button")

@@ -83,7 +83,7 @@ public class MenuTests
 		for (int i = 1; i <= 5; i++)
 			Assert.Equal("car_" + (5 * set + i), Shown("CarButton" + i).name);
 		Assert.Equal("maincar_" + (5 * set + 1), Shown("MainCarButton").name);
-		Assert.Equal(5 * set, CarSelectionManager.instatce.MainCar_id);
+		Assert.Equal(5 * set, CarSelectionManager.Instance.MainCar_id);
 		Transform panel = GameObject.Find("CarSet" + (set + 1)).transform, buttons = GameObject.Find("Car_select_button").transform;
 		Host.Frames(60);
 		Assert.InRange(panel.localPosition.x, 242.6f, 243f);
@@ -115,8 +115,8 @@ public class MenuTests
 		Program.Click("DefaultTexture", "PlayClick");
 		Host.Frames(2);
 		Assert.NotNull(GameObject.Find("GameplayController"));
-		Assert.True(CarSelectionManager.instatce != null);
-		Assert.Equal(car - 1, CarSelectionManager.instatce.MainCar_id);
+		Assert.True(CarSelectionManager.Instance != null);
+		Assert.Equal(car - 1, CarSelectionManager.Instance.MainCar_id);
 		Assert.Equal(car + "(Clone)", Play.Find<SpriteRenderer>("Car").sprite.texture.name);
 	}
 
@@ -136,7 +136,7 @@ public class MenuTests
 		Assert.Null(GameObject.Find("GameplayController"));
 		Host.Frames(20);
 		Assert.NotNull(GameObject.Find("GameplayController"));
-		Assert.Equal(7, CarSelectionManager.instatce.MainCar_id);
+		Assert.Equal(7, CarSelectionManager.Instance.MainCar_id);
 	}
 
 	[Theory]
@@ -152,7 +152,7 @@ public class MenuTests
 		sprite.name = name;
 		Play.Find<Image>("CarButton1").sprite = sprite;
 		Program.Click("CarButtonManager", "Panel_button_clicked", "1");
-		Assert.Equal(car - 1, CarSelectionManager.instatce.MainCar_id);
+		Assert.Equal(car - 1, CarSelectionManager.Instance.MainCar_id);
 		Assert.Equal("maincar_" + car, Shown("MainCarButton").name);
 	}
 
