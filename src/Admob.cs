@@ -34,7 +34,7 @@ public class Admob : MonoBehaviour {
 	/// <summary>
 	/// Guards the fallback so the AdinCube banner is shown at most once.
 	/// </summary>
-	private bool adincuebBanner = false;
+	private bool adincubeBanner = false;
 
 	// Use this for initialization
 	void Start () {
@@ -134,12 +134,12 @@ public class Admob : MonoBehaviour {
 	public void BannerAdLoadFailed(System.Object sender, AdFailedToLoadEventArgs args) {
 
 		print("BannerAdLoadFailed event received." + args.Message);
-		if (!adincuebBanner) {
+		if (!adincubeBanner) {
 			// The failed Google banner is destroyed and nulled, so ShowBanner does nothing from
 			// here on.
 			bannerView.Destroy();
 			bannerView = null;
-			adincuebBanner = true;
+			adincubeBanner = true;
 			//开始显示ADINCUBE
 			AdinCube.Banner.Show ((AdinCube.Banner.Size)0, (AdinCube.Banner.Position)3);
 
