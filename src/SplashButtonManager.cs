@@ -161,12 +161,12 @@ public class SplashButtonManager : MonoBehaviour {
 	public void Back_button_clicked()
 	{		
 		MainCarbutton.SetActive (false);
-		Transform[] i =GlowImage.GetComponentsInChildren<Transform> ();
-		foreach (Transform k in i) {
+		Transform[] glows =GlowImage.GetComponentsInChildren<Transform> ();
+		foreach (Transform glow in glows) {
 						// Skips the root named "Glowimage", so only the child highlights are
 						// hidden.
-						if (k.gameObject.name != "Glowimage") {
-				k.GetComponent<Image>().enabled=false;
+						if (glow.gameObject.name != "Glowimage") {
+				glow.GetComponent<Image>().enabled=false;
 						}
 				}
 		start_lerp = false;
@@ -188,8 +188,8 @@ public class SplashButtonManager : MonoBehaviour {
 	{
 		MainCarbutton.SetActive (true);
 		// Only the first child of "Glowimage" is shown again.
-		Transform i = GameObject.Find ("Glowimage").transform.GetChild (0);
-		i.transform.gameObject.GetComponent<Image> ().enabled = true;
+		Transform firstGlow = GameObject.Find ("Glowimage").transform.GetChild (0);
+		firstGlow.transform.gameObject.GetComponent<Image> ().enabled = true;
 		CarSelectionScreen.SetActive (true);
 		car_set_id = id;
 		Debug.Log (car_set_id);
@@ -202,12 +202,12 @@ public class SplashButtonManager : MonoBehaviour {
 			int j = 0;
 			MainCarbutton.GetComponent<Image>().sprite = MainCarbuttonList[0];
 			CarSelectionManager.Instance.MainCar_id = 0 ;
-			foreach(Transform m in ButtonsObject)
+			foreach(Transform button in ButtonsObject)
 			{
 				Debug.Log("testttt");
-				if(m.name != "Car_select_button")
+				if(button.name != "Car_select_button")
 				{
-					m.transform.GetComponent<Image>().sprite = CarListOfButtons[j];
+					button.transform.GetComponent<Image>().sprite = CarListOfButtons[j];
 					j++;
 				}
 			}
@@ -219,11 +219,11 @@ public class SplashButtonManager : MonoBehaviour {
 			Debug.Log(MainCarbuttonList[5].name);
 			MainCarbutton.GetComponent<Image>().sprite = MainCarbuttonList[5];
 			CarSelectionManager.Instance.MainCar_id = 5 ;
-			foreach(Transform l in ButtonsObject)
+			foreach(Transform button in ButtonsObject)
 			{
-				if(l.name != "Car_select_button")
+				if(button.name != "Car_select_button")
 				{
-					l.transform.GetComponent<Image>().sprite = CarListOfButtons[k];
+					button.transform.GetComponent<Image>().sprite = CarListOfButtons[k];
 					k++;
 				}
 			}
@@ -234,12 +234,12 @@ public class SplashButtonManager : MonoBehaviour {
 			int k = 10;
 			MainCarbutton.GetComponent<Image>().sprite = MainCarbuttonList[10];
 			CarSelectionManager.Instance.MainCar_id =  10;
-			foreach(Transform l in ButtonsObject)
+			foreach(Transform button in ButtonsObject)
 			{
-				if(l.name != "Car_select_button")
+				if(button.name != "Car_select_button")
 				{
 					Debug.Log("testtttt");
-					l.transform.GetComponent<Image>().sprite = CarListOfButtons[k];
+					button.transform.GetComponent<Image>().sprite = CarListOfButtons[k];
 					k++;
 				}
 			}
@@ -249,11 +249,11 @@ public class SplashButtonManager : MonoBehaviour {
 			int k = 15;
 			MainCarbutton.GetComponent<Image>().sprite = MainCarbuttonList[15];
 			CarSelectionManager.Instance.MainCar_id = 15 ;
-			foreach(Transform l in ButtonsObject)
+			foreach(Transform button in ButtonsObject)
 			{
-				if(l.name != "Car_select_button")
+				if(button.name != "Car_select_button")
 				{
-					l.transform.GetComponent<Image>().sprite = CarListOfButtons[k];
+					button.transform.GetComponent<Image>().sprite = CarListOfButtons[k];
 					k++;
 				}
 			}

@@ -16,14 +16,14 @@ public class Water_droplet : MonoBehaviour {
 		// The static flag is consumed: it is cleared after the drops are shown, so they are shown
 		// once per request.
 		if (DrawingController.ActivateWaterDrops) {
-						Transform[] i = water_droplet.GetComponentsInChildren<Transform> ();
-						foreach(Transform j in i )
+						Transform[] drops = water_droplet.GetComponentsInChildren<Transform> ();
+						foreach(Transform drop in drops )
 						{
 								// Skips the root named "WaterDrops" and shows only its children.
-								if(j.gameObject.name != "WaterDrops")
+								if(drop.gameObject.name != "WaterDrops")
 								{
-					Debug.Log(j.gameObject.name);
-										j.gameObject.GetComponent<SpriteRenderer> ().enabled = true;
+					Debug.Log(drop.gameObject.name);
+										drop.gameObject.GetComponent<SpriteRenderer> ().enabled = true;
 								}
 						}
 						DrawingController.ActivateWaterDrops = false;
