@@ -135,14 +135,14 @@ public class DrawingController : MonoBehaviour {
         
 		// Each default texture is copied with Instantiate so erasing writes to this copy and the
 		// shared source asset in DefaultTexture stays intact for the next play.
-		Texture2D Tt = Instantiate (DefaultTexture.Instance.dustTexture) as Texture2D;
-		Texture2D Ttw1 = Instantiate (DefaultTexture.Instance.wheelonedustTexture) as Texture2D;
-		Texture2D Ttw2 = Instantiate (DefaultTexture.Instance.wheeltwodustTexture) as Texture2D;
-		Texture2D Gt = Instantiate (DefaultTexture.Instance.greenPatchTexture) as Texture2D;
-		Texture2D st = Instantiate (DefaultTexture.Instance.soapTexture) as Texture2D;
+		Texture2D dustCopy = Instantiate (DefaultTexture.Instance.dustTexture) as Texture2D;
+		Texture2D wheel1DustCopy = Instantiate (DefaultTexture.Instance.wheelonedustTexture) as Texture2D;
+		Texture2D wheel2DustCopy = Instantiate (DefaultTexture.Instance.wheeltwodustTexture) as Texture2D;
+		Texture2D greenPatchCopy = Instantiate (DefaultTexture.Instance.greenPatchTexture) as Texture2D;
+		Texture2D soapCopy = Instantiate (DefaultTexture.Instance.soapTexture) as Texture2D;
 		
         Car = new GameObject();
-		SpriteRenderer tsrc = Car.AddComponent<SpriteRenderer>(); 
+		SpriteRenderer carRenderer = Car.AddComponent<SpriteRenderer>(); 
 		Texture2D carsprite =  Resources.Load("UI/Cars/1") as Texture2D;
 		// MainCar_id is zero-based, so adding 1 turns it into the 1..20 range the switches below
 		// use; any value outside that range keeps car 1's sprite and wheel1.
@@ -194,10 +194,10 @@ public class DrawingController : MonoBehaviour {
 		}
 		//Car Wheels
 		WheelOne = new GameObject();
-		SpriteRenderer tsrw1 = WheelOne.AddComponent<SpriteRenderer>(); 
+		SpriteRenderer wheel1Renderer = WheelOne.AddComponent<SpriteRenderer>(); 
 		Texture2D wheel1 =  Resources.Load("UI/Wheels/wheel1") as Texture2D;
 		WheelTwo = new GameObject();
-		SpriteRenderer tsrw2 = WheelTwo.AddComponent<SpriteRenderer>(); 
+		SpriteRenderer wheel2Renderer = WheelTwo.AddComponent<SpriteRenderer>(); 
 		Texture2D wheel2 =  Resources.Load("UI/Wheels/wheel1") as Texture2D;
 		switch (car_id) {
 		case 1:	wheel1 =  Resources.Load("UI/Wheels/wheel1") as Texture2D;
@@ -285,7 +285,7 @@ public class DrawingController : MonoBehaviour {
 		// instance.
 		Texture2D carim = Instantiate(carsprite) as Texture2D;
 		Sprite carsp = Sprite.Create(carim,new Rect(0,0,carim.width,carim.height),new Vector2(0.5f,0.5f));
-		tsrc.sprite = carsp;
+		carRenderer.sprite = carsp;
 		Car.transform.parent = transform;
 		Car.name = "Car";
 		Car.GetComponent<SpriteRenderer>().sortingOrder = -1;
@@ -299,8 +299,8 @@ public class DrawingController : MonoBehaviour {
 		GameObject Car1 = new GameObject();
 		Texture2D Carim2 = Instantiate(carsprite) as Texture2D;
 		Sprite Carsp2 = Sprite.Create(Carim2,new Rect(0,0,Carim2.width,Carim2.height),new Vector2(0.5f,0.5f));
-		SpriteRenderer tsrc2 = Car1.AddComponent<SpriteRenderer>(); 
-		tsrc2.sprite = Carsp2;
+		SpriteRenderer car1Renderer = Car1.AddComponent<SpriteRenderer>(); 
+		car1Renderer.sprite = Carsp2;
 		Car1.transform.parent = transform;
 		Car1.name = "Car1";
 		Car1.GetComponent<SpriteRenderer>().sortingOrder = -1;
@@ -310,7 +310,7 @@ public class DrawingController : MonoBehaviour {
 		
 		Texture2D wheeloneim = Instantiate(wheel1) as Texture2D;
 		Sprite wheelonesp = Sprite.Create(wheeloneim,new Rect(0,0,wheeloneim.width,wheeloneim.height),new Vector2(0.5f,0.5f));
-		tsrw1.sprite = wheelonesp;
+		wheel1Renderer.sprite = wheelonesp;
 		WheelOne.transform.parent = transform;
 		WheelOne.name = "Wheel1";
 		WheelOne.GetComponent<SpriteRenderer>().sortingOrder = -1;
@@ -319,7 +319,7 @@ public class DrawingController : MonoBehaviour {
 		
 		Texture2D wheeltwoim = Instantiate(wheel2) as Texture2D;
 		Sprite wheeltwosp = Sprite.Create(wheeltwoim,new Rect(0,0,wheeltwoim.width,wheeltwoim.height),new Vector2(0.5f,0.5f));
-		tsrw2.sprite = wheeltwosp;
+		wheel2Renderer.sprite = wheeltwosp;
 		WheelTwo.transform.parent = transform;
 		WheelTwo.GetComponent<SpriteRenderer>().sortingOrder = -1;
 		WheelTwo.name = "Wheel2";
@@ -329,7 +329,7 @@ public class DrawingController : MonoBehaviour {
 		wheeloneTextureGameobject = new GameObject();
 		wheeloneTextureGameobject.name = "WheeloneDust";
 		SpriteRenderer wheeloneSpriteRenderer = wheeloneTextureGameobject.AddComponent<SpriteRenderer>();
-		wheeloneSpriteRenderer.sprite = Sprite.Create(Ttw1, new Rect(0, 0, Ttw1.width,Ttw1.height), new Vector2(0.5f,0.5f));
+		wheeloneSpriteRenderer.sprite = Sprite.Create(wheel1DustCopy, new Rect(0, 0, wheel1DustCopy.width,wheel1DustCopy.height), new Vector2(0.5f,0.5f));
 		wheeloneTextureGameobject.transform.parent = transform;
 		// Wheel dust overlays sit on the lower layer (z 6.2), in front of the car and wheels at z
 		// 8.8.
@@ -342,7 +342,7 @@ public class DrawingController : MonoBehaviour {
 		wheeltwoTextureGameobject = new GameObject();
 		wheeltwoTextureGameobject.name = "WheeltwoDust";
 		SpriteRenderer wheeltwoSpriteRenderer = wheeltwoTextureGameobject.AddComponent<SpriteRenderer>();
-		wheeltwoSpriteRenderer.sprite = Sprite.Create(Ttw2, new Rect(0, 0, Ttw2.width,Ttw2.height), new Vector2(0.5f,0.5f));
+		wheeltwoSpriteRenderer.sprite = Sprite.Create(wheel2DustCopy, new Rect(0, 0, wheel2DustCopy.width,wheel2DustCopy.height), new Vector2(0.5f,0.5f));
 		wheeltwoTextureGameobject.transform.parent = transform;
 		wheeltwoTextureGameobject.transform.localPosition = new Vector3(4.32f, -1.72f, lowerLayer);
 		wheeltwoTextureGameobject.transform.localScale = new Vector3(2.2f,2.2f,1);
@@ -353,7 +353,7 @@ public class DrawingController : MonoBehaviour {
 		dustTextureGameobject = new GameObject();
 		dustTextureGameobject.name = "Dust";
 		SpriteRenderer dustSpriteRenderer = dustTextureGameobject.AddComponent<SpriteRenderer>();
-		dustSpriteRenderer.sprite = Sprite.Create(Tt, new Rect(0, 0, Tt.width,Tt.height), new Vector2(0.5f,0.5f));
+		dustSpriteRenderer.sprite = Sprite.Create(dustCopy, new Rect(0, 0, dustCopy.width,dustCopy.height), new Vector2(0.5f,0.5f));
 		dustTextureGameobject.transform.parent = transform;
 		dustTextureGameobject.renderer.material.shader = dustmaskshader;
 		dustTextureGameobject.transform.localPosition = new Vector3(-0.08f, 0.28f, lowerLayer);
@@ -368,7 +368,7 @@ public class DrawingController : MonoBehaviour {
 		greenPatchTextureGameobject = new GameObject();
 		greenPatchTextureGameobject.name = "Green Patch";
 		SpriteRenderer greenPatchSpriteRenderer = greenPatchTextureGameobject.AddComponent<SpriteRenderer>();
-		greenPatchSpriteRenderer.sprite = Sprite.Create(Gt, new Rect(0, 0, Gt.width,Gt.height), new Vector2(0.5f,0.5f));
+		greenPatchSpriteRenderer.sprite = Sprite.Create(greenPatchCopy, new Rect(0, 0, greenPatchCopy.width,greenPatchCopy.height), new Vector2(0.5f,0.5f));
 		greenPatchTextureGameobject.transform.parent = transform;
 		greenPatchTextureGameobject.renderer.material.shader = dustmaskshader;
 		greenPatchTextureGameobject.transform.localPosition = new Vector3(-0.08f, 0.28f, lowerLayer);
@@ -383,7 +383,7 @@ public class DrawingController : MonoBehaviour {
 		soapTextureGameobject = new GameObject();
 		soapTextureGameobject.name = "Soap";
 		SpriteRenderer soapSpriteRenderer = soapTextureGameobject.AddComponent<SpriteRenderer>();
-		soapSpriteRenderer.sprite = Sprite.Create(st, new Rect(0, 0, st.width,st.height), new Vector2(0.5f,0.5f));
+		soapSpriteRenderer.sprite = Sprite.Create(soapCopy, new Rect(0, 0, soapCopy.width,soapCopy.height), new Vector2(0.5f,0.5f));
 		soapTextureGameobject.transform.parent = transform;
 		soapTextureGameobject.renderer.material.shader = dustmaskshader;
 		// Soap starts on the upper layer (z -6.04), nearest the camera, so it covers the green
